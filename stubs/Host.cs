@@ -1,6 +1,5 @@
-// A stand-in for the CMS host and its form engine, which are not to be had here: the members that
-// the module calls, plus the host's part: registering services, adding forms and raising the form
-// engine's events when a control is set up and when posted data is submitted.
+// A stand-in for the CMS host and its form engine: the members that the module calls, plus the
+// host's part: registering services, adding forms and raising the form engine's events.
 using System;
 using System.Collections.Generic;
 
@@ -15,12 +14,8 @@ namespace EPiServer.Framework
 {
     public class InitializableModuleAttribute : Attribute { }
     public class ModuleDependencyAttribute : Attribute { public ModuleDependencyAttribute(params Type[] dependencies) { } }
-    public interface IInitializableModule
-    {
-        void Initialize(Initialization.InitializationEngine context);
-        void Uninitialize(Initialization.InitializationEngine context);
-    }
-    public interface IConfigurableModule { void ConfigureContainer(ServiceLocation.ServiceConfigurationContext context); }
+    public interface IInitializableModule { }
+    public interface IConfigurableModule { }
 }
 
 namespace EPiServer.Framework.Initialization { public class InitializationEngine { } }

@@ -1,35 +1,23 @@
-// Runs the module as the host joins it. The host's events are static, so the tests stay in one
-// class and each stops the module that it started.
+// Runs the module as the example host starts it. The host's events are static, so the tests stay
+// in one class and each stops the module that it started.
 using EPiServer.Data;
 using EPiServer.GoogleAnalytics.Helpers;
-using EPiServer.GoogleAnalytics.Services;
 using EPiServer.GoogleAnalytics.XForms;
-using EPiServer.ServiceLocation;
 using EPiServer.XForms;
 using EPiServer.XForms.Util;
 using EPiServer.XForms.WebControls;
 using System.Collections.Generic;
-using System.IO;
 using System.Web;
 using Xunit;
 
 public class InitializationModuleTests : System.IDisposable
 {
-    private readonly InitializationModule _module = new InitializationModule();
     private readonly XForm _form = new XForm { FormName = "Contact" };
+    private InitializationModule _module;
 
-    private void Start(DatabaseMode mode = DatabaseMode.ReadWrite, bool trackForms = true)
-    {
-        var services = new ServiceConfigurationContext();
-        services.Add<IDatabaseMode>(new DatabaseModeService { DatabaseMode = mode });
-        services.Add(new TrackerSettings { TrackForms = trackForms });
-        _module.ConfigureContainer(services);
-        _module.Initialize(null);
-        XForm.GetForms().Add(_form);
-        HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
-    }
+    public InitializationModuleTests() => XForm.GetForms().Add(_form);
 
-    // Starts Mono's timer thread now: started by the runner's last Task.Delay at exit, it aborts Mono.
+    // Starts Mono's timer thread early: the runner's Task.Delay at exit would abort Mono starting it.
     static InitializationModuleTests() => System.Threading.Tasks.Task.Delay(1).Wait();
 
     public void Dispose() => _module.Uninitialize(null);
@@ -41,7 +29,7 @@ public class InitializationModuleTests : System.IDisposable
     [Fact]
     public void FormControlSubmissionIsTracked()
     {
-        Start();
+        _module = Program.Start();
         new XFormControl(_form).SubmitPostedData();
         AssertOneEvent(_form);
     }
@@ -49,7 +37,7 @@ public class InitializationModuleTests : System.IDisposable
     [Fact]
     public void HelperSubmissionIsTrackedForItsOwnForm()
     {
-        Start();
+        _module = Program.Start();
         var order = new XForm { FormName = "Order" };
         XForm.GetForms().Add(order);
         XFormActionHelper.SubmitPostedData(new XFormData { FormId = order.Id });
@@ -63,7 +51,7 @@ public class InitializationModuleTests : System.IDisposable
     [InlineData(DatabaseMode.ReadWrite, false, false)]
     public void NothingIsQueued(DatabaseMode mode, bool trackForms, bool uninitialized)
     {
-        Start(mode, trackForms);
+        _module = Program.Start(mode, trackForms);
         if (uninitialized) _module.Uninitialize(null);
         new XFormControl(_form).SubmitPostedData();
         XFormActionHelper.SubmitPostedData(new XFormData { FormId = _form.Id });

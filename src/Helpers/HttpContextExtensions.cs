@@ -1,5 +1,5 @@
 /*
- * The request's queue of analytics interactions, in HttpContext.Items, in the order they are added.
+ * The request's analytics interactions, queued in HttpContext.Items in the order they are added.
  */
 using EPiServer.GoogleAnalytics.Web.Tracking;
 using System.Collections.Generic;

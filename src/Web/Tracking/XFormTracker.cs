@@ -18,7 +18,7 @@ namespace EPiServer.GoogleAnalytics.XForms.Web.Tracking
 {
     public class XFormTracker
     {
-        public void OnXFormControlSetup(object sender, System.EventArgs e)
+        public void OnXFormControlSetup(object sender, EventArgs e)
         {
             var form = (XFormControl)sender;
             form.AfterSubmitPostedData += OnAfterSubmitPostedData;
@@ -37,7 +37,7 @@ namespace EPiServer.GoogleAnalytics.XForms.Web.Tracking
             var form = XForm.GetForms().Where(xf => xf.Id == formId).FirstOrDefault();
             // For a form named Contact, the action is XForm_Contact, the category is the fixed
             // XForm_, the label is the form id as text and the value is 1.
-            var interaction = AnalyticsInteraction.Event(new Dictionary<string, object>{ { "event_category", $"XForm_" },
+            var interaction = AnalyticsInteraction.Event(new Dictionary<string, object>{ { "event_category", "XForm_" },
                                                                                          { "event_action", $"XForm_{form.FormName}" },
                                                                                          { "event_label", formId.ToString() },
                                                                                          { "event_value", 1 } }, true);
